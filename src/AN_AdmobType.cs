@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Values start at 1, so 0, the default for a field of this type, is not a named size.
+/// </summary>
+public enum GADBannerSize {
+	BANNER 		= 1,
+	SMART_BANNER = 2,
+	FULL_BANNER = 3,
+	LEADERBOARD = 4,
+	MEDIUM_RECTANGLE = 5
+}
+
+public enum GADInAppResolution {
+	RESOLUTION_SUCCESS,
+	RESOLUTION_FAILURE,
+	RESOLUTION_INVALID_PRODUCT,
+	RESOLUTION_CANCELLED
+}
