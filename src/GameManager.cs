@@ -481,10 +481,20 @@ public class GameManager : MonoBehaviour
     }
     void OnEnable()
     {
+        GameBillingManager.billingSupportedEvent += billingSupportedEvent;
+        GameBillingManager.billingNotSupportedEvent += billingNotSupportedEvent;
+        GameBillingManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+        GameBillingManager.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+        GameBillingManager.purchaseFailedEvent += purchaseFailedEvent;
     }
 
     void OnDisable()
 	{
+        GameBillingManager.billingSupportedEvent -= billingSupportedEvent;
+        GameBillingManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+        GameBillingManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+        GameBillingManager.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+        GameBillingManager.purchaseFailedEvent -= purchaseFailedEvent;
     }
     void Update()
     {
