@@ -396,6 +396,7 @@ public class BasketballPlayer : Photon.MonoBehaviour
                 ballscript = currentBall.GetComponent<BallScript> ();
                 ballscript.isMyPlayerBall = true;
                 ballscript.player = this;
+                Global.BALL = currentBall;
                 Global.CAN_SWIPE = true;
       
             }
