@@ -10,16 +10,18 @@ public class MainInitializer : MonoBehaviour
 	{
 		// Keeps the screen awake during play.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		// The menu root and environment are created only if absent, so returning to the menu does
-		// not duplicate them.
+		// The menu root and environment are created only if absent and kept across level loads, so
+		// returning to the menu does not duplicate them.
 		if (!GameObject.Find ("MainParent")) {
 			GameObject allMM = (GameObject)Instantiate (mainParent);				
 			allMM.name = "MainParent";
+			DontDestroyOnLoad (allMM);
 		}
         
 		if (!GameObject.Find ("Environment")) { 
 			GameObject env = (GameObject)Instantiate (Environment);				
 			env.name = "Environment"; 		
+			DontDestroyOnLoad (env);
 		}   
         
 		
