@@ -36,7 +36,7 @@ public static class Host
 		}
 		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
 		{
-			Console.WriteLine(Usage);
+			Console.WriteLine(e is ArgumentException ? e.Message : Usage);
 		}
 		return !Engine.quitRequested && word[0] != "quit";
 	}
@@ -82,7 +82,7 @@ public static class Host
 			case "quit":
 				break;
 			default:
-				throw new ArgumentException(word[0]);
+				throw new ArgumentException(Usage);
 		}
 	}
 
@@ -167,7 +167,7 @@ public static class Host
 		return null;
 	}
 
-	/// <summary>Each active panel with the text of its active labels and sprites, and the GUI texts.</summary>
+	/// <summary>Each active panel with its active labels' text, sprites and sliders, and the GUI texts.</summary>
 	public static string Show()
 	{
 		StringBuilder screen = new StringBuilder();
@@ -175,11 +175,13 @@ public static class Host
 		{
 			UIPanel panel = (UIPanel)o;
 			screen.Append("[").Append(panel.name).Append("]\n");
-			foreach (UIWidget widget in panel.GetComponentsInChildren<UIWidget>())
+			foreach (MonoBehaviour widget in panel.GetComponentsInChildren<MonoBehaviour>())
 			{
-				string text = widget is UILabel ? ((UILabel)widget).text : widget is UISprite && ((UISprite)widget).spriteName != null ? "(" + ((UISprite)widget).spriteName + ")" : "";
+				string text = widget is UILabel ? ((UILabel)widget).text : widget is UISprite && ((UISprite)widget).spriteName != null ? "(" + ((UISprite)widget).spriteName + ")"
+					: widget is UISlider ? ((UISlider)widget).sliderValue.ToString("0.00", CultureInfo.InvariantCulture) : "";
+				string name = widget is UISprite ? widget.transform.parent.name + "/" + widget.name : widget.name;
 				if (text != "" && PanelOf(widget.transform) == panel)
-					screen.Append("  ").Append(widget.name).Append(": ").Append(text.Replace("\n", " | ")).Append("\n");
+					screen.Append("  ").Append(name).Append(": ").Append(text.Replace("\n", " | ")).Append("\n");
 			}
 		}
 		foreach (Object o in Object.FindObjectsOfType(typeof(GUIText)))

@@ -272,6 +272,7 @@ static class Scenes
 		Transform wall = gm.achievementsParent.transform;
 		Place(gm, wall, "achievementsCount", "achievementLeftButton", "achievementRightButton", "achievementLock");
 		Place(gm, gm.achievementLock.transform, "achievementLockLabel");
+		gm.achievementLock.SetActive(false);
 		GameObject popup = Child(wall, "MissionPopup");
 		popup.tag = "MissionPopup";
 		UILabel[] popupLabels = { Label(popup.transform, "TrophyNameLabel", ""), Label(popup.transform, "DescriptionLabel", ""), Label(popup.transform, "RewardLabel", "") };
@@ -312,6 +313,9 @@ static class Scenes
 			"environmentButtonLeft", "environmentButtonRight", "BallSelectionButton", "ballTextureButtonLeft", "ballTextureButtonRight",
 			"playerTextureButtonLeft", "playerTextureButtonRight", "storeLock");
 		Place(gm, gm.storeLock.transform, "storeLockValue");
+		gm.playerParent.SetActive(false);
+		gm.ballParent.SetActive(false);
+		gm.environmentParent.SetActive(false);
 		gm.DifficultyButtons = new GameObject[] { Child(gm.difficultyParent.transform, "Easy", typeof(UISprite)), Child(gm.difficultyParent.transform, "Hard", typeof(UISprite)) };
 		gm.SelectionSprites = Children(gm.environmentParent.transform, "Selection", 3);
 		EnvironmentAnimation panels = gm.environmentParent.AddComponent<EnvironmentAnimation>();
@@ -332,7 +336,7 @@ static class Scenes
 		camera.environmentParent = gm.environmentParent;
 		camera.achievementParent = gm.achievementsParent;
 		camera.playButton = gm.playStore;
-		Place(camera, camera.transform, "ball", "player", "environment", "achievement", "defaultPosition");
+		Place(camera, gm.transform, "ball", "player", "environment", "achievement", "defaultPosition");
 		camera.ball.position = new Vector3(-3f, 3f, 4f);
 		camera.player.position = new Vector3(0f, 3f, 4f);
 		camera.environment.position = new Vector3(3f, 3f, 4f);
@@ -347,12 +351,13 @@ static class Scenes
 		highlight.SetActive(false);
 		camera.shutter.gameObject.AddComponent<TweenScale>().enabled = false;
 
-		TrophySelector selector = Child(wall, "TrophySelector").AddComponent<TrophySelector>();
+		TrophySelector selector = Child(store, "TrophySelector").AddComponent<TrophySelector>();
 		selector.achievementParent = gm.achievementsParent;
 		GameObject details = Child(store, "trophyDetails");
 		details.AddComponent<TweenPosition>().enabled = false;
 		selector.trophyParent = details.AddComponent<UIButtonTween>();
 		Place(selector, details.transform, "trophyName", "trophyDescription", "trophyReward", "trophyShareButton");
+		Label(selector.trophyShareButton.transform, "shareLabel", "Share");
 		ScrollPanel scrollPanel = Child(wall, "ScrollPanel").AddComponent<ScrollPanel>();
 		scrollPanel.storeCamera = camera.gameObject;
 		scrollPanel.achievement = selector;

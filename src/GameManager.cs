@@ -2931,7 +2931,14 @@ public class GameManager : MonoBehaviour
 
         panelAchievementPopUp.SetActive(false);
 
-        ShowTrophyWon();
+        if (trophiesAchieved.Count > 0)
+        {
+            ShowTrophy(trophiesAchieved[0]);
+        }
+        else
+        {
+            ShowTrophyWon();
+        }
     }
 
     public void SetHighScore()

@@ -63,6 +63,30 @@ public abstract class HostTest : IDisposable
 
 	protected static string Screen { get { return Host.Show(); } }
 
+	/// <summary>Declines the tutorial, then plays a single-player mode from the level select.</summary>
+	protected string StartMatch(string mode)
+	{
+		return Run("click MainParent OnPlayTutorial No", "click MainParent OnSinglePlayerSelect", "click MainParent OnLevelSelect " + mode,
+			"click MainParent OnStorePlay", "wait 1", "click MainParent OnInGameAchievementClose", "wait 4");
+	}
+
+	/// <summary>A perfect swipe, what the ball meets, and the wait for the next ball.</summary>
+	protected string Shot(params string[] contacts)
+	{
+		string printed = Run("swipe panelTouch 640 100 640 244", "wait 0.5");
+		foreach (string contact in contacts)
+			printed += Run("contact " + contact);
+		return printed + Run("wait 2");
+	}
+
+	/// <summary>From the home screen to a network match against the computer, in the room of that type.</summary>
+	protected string StartNetworkMatch(string roomType)
+	{
+		return Run("click MainParent OnPlayTutorial No", "click MainParent OnConnect", "wait 0.1", "click Join" + roomType, "wait 21");
+	}
+
+	protected static GameManager Game { get { return Global.GAME_MANAGER; } }
+
 	protected void NoScriptErrors()
 	{
 		Assert.Empty(Engine.exceptions);
