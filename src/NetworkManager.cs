@@ -141,7 +141,7 @@ public class NetworkManager : Photon.MonoBehaviour
         }
         else
         {
-            PhotonNetwork.LoadLevel(myRoomType.Contains("Park") ? "Citypark" : "Garage");
+            PhotonNetwork.LoadLevel(myRoomType.StartsWith("Garage") ? "Garage" : "Citypark");
         }
     }
 
