@@ -8,6 +8,7 @@ static class Program
 	{
 		Host.Start(args.Length > 0 ? args[0] : "basketball.prefs");
 		Console.WriteLine(Host.Usage);
+		Console.Write(Host.Show());
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

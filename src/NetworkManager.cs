@@ -31,9 +31,6 @@ public class NetworkManager : Photon.MonoBehaviour
     public GameObject okCancelParent;
     public GameObject requestParent;
 
-    // Seconds to wait for an opponent before the computer plays.
-    public float opponentWaitTime = 10f;
-
     void Awake()
     {
         instance = this;
@@ -175,11 +172,11 @@ public class NetworkManager : Photon.MonoBehaviour
     }
 
     /// <summary>
-    /// Nobody joined in time: the room closes to others and the computer plays.
+    /// Nobody joined within 10 seconds: the room closes to others and the computer plays.
     /// </summary>
     IEnumerator WaitForOpponent()
     {
-        yield return new WaitForSeconds(opponentWaitTime);
+        yield return new WaitForSeconds(10f);
         PhotonNetwork.room.open = false;
         PhotonNetwork.room.maxPlayers = 1;
         GameObject computer = PhotonNetwork.Instantiate("BasketballPlayer", new Vector3(16, 5.5f, 36), Quaternion.Euler(0, -90, 0), 0);

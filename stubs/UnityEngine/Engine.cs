@@ -164,9 +164,13 @@ namespace UnityEngine
 			}
 			Broadcast("LateUpdate");
 			Input.EndFrame();
-			foreach (Object o in destroyQueue.ToArray())
-				DestroyNow(o);
-			destroyQueue.Clear();
+			while (destroyQueue.Count > 0)
+			{
+				Object[] due = destroyQueue.ToArray();
+				destroyQueue.Clear();
+				foreach (Object o in due)
+					DestroyNow(o);
+			}
 		}
 
 		/// <summary>Runs frames of a fixed step until the given seconds of real time have passed.</summary>
