@@ -31,7 +31,6 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 public class PhotonPlayer
 {
 	public int ID;
-	public string name = "";
 	public bool isLocal;
 }
 
@@ -48,8 +47,6 @@ public class Room
 
 public class PhotonMessageInfo
 {
-	public PhotonPlayer sender;
-	public double timestamp;
 }
 
 /// <summary>What OnPhotonSerializeView writes and reads, in order.</summary>
@@ -65,7 +62,6 @@ public class PhotonStream
 	}
 
 	public bool isWriting { get; private set; }
-	public bool isReading { get { return !isWriting; } }
 	public void SendNext(object obj) { data.Add(obj); }
 	public object ReceiveNext() { return data[next++]; }
 	public object[] ToArray() { return data.ToArray(); }
@@ -131,9 +127,7 @@ public static class PhotonNetwork
 	static int lastViewID;
 
 	public static PhotonPlayer player = new PhotonPlayer { ID = 1, isLocal = true };
-	public static string playerName { get { return player.name; } set { player.name = value; } }
 	public static Room room { get; private set; }
-	public static bool connected { get { return isConnected || offline; } }
 	public static bool insideLobby { get { return inLobby; } }
 	public static bool isMasterClient { get { return offline || room != null && room.players.Count > 0 && room.players[0] == player; } }
 

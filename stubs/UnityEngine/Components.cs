@@ -54,15 +54,6 @@ namespace UnityEngine
 				kinematic = value;
 			}
 		}
-		public bool useGravity = true;
-		public float mass = 1f;
-
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-		{
-			if (!isKinematic)
-				velocity += mode == ForceMode.VelocityChange ? force : mode == ForceMode.Impulse ? force / mass : force * Time.fixedDeltaTime / (mode == ForceMode.Acceleration ? 1f : mass);
-		}
-
 		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force)
 		{
 			if (!isKinematic && mode == ForceMode.VelocityChange)
@@ -127,7 +118,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -175,7 +165,6 @@ namespace UnityEngine
 		}
 
 		public void CrossFadeQueued(string clip) { queued = clip; }
-		public bool IsPlaying(string clip) { return playing == clip; }
 	}
 
 	public class GUIElement : Behaviour

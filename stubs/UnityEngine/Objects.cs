@@ -5,7 +5,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -151,12 +150,6 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public T GetComponentInChildren<T>() where T : class
-		{
-			T[] all = GetComponentsInChildren<T>();
-			return all.Length > 0 ? all[0] : null;
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class
 		{
 			List<T> list = new List<T>();
@@ -196,22 +189,13 @@ namespace UnityEngine
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
-		/// <summary>Finds an active object by name, or by a path of names from a root.</summary>
+		/// <summary>The first active object of that name.</summary>
 		public static GameObject Find(string name)
 		{
-			string[] path = name.Split('/');
 			foreach (GameObject go in Engine.objects)
-				if (go && go.activeInHierarchy && go.name == path[path.Length - 1] && MatchesPath(go.transform, path))
+				if (go && go.activeInHierarchy && go.name == name)
 					return go;
 			return null;
-		}
-
-		static bool MatchesPath(Transform t, string[] path)
-		{
-			for (int i = path.Length - 1; i >= 0; i--, t = t.parentTransform)
-				if (t == null || t.name != path[i])
-					return false;
-			return path.Length == 1 || t == null;
 		}
 
 		public static GameObject FindWithTag(string tag)
@@ -242,7 +226,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() where T : class { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { owner.SendMessage(methodName, value, options); }
 		public Camera camera { get { return owner.camera; } }
@@ -306,11 +289,7 @@ namespace UnityEngine
 		}
 
 		public void Invoke(string methodName, float time) { invokes.Add(new KeyValuePair<string, float>(methodName, Time.time + time)); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public static void print(object message) { Debug.Log(message); }
 	}
-
-	public enum Space { World, Self }
 
 	public class Transform : Component, IEnumerable
 	{
@@ -356,14 +335,6 @@ namespace UnityEngine
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
-		public Transform Find(string childName)
-		{
-			foreach (Transform c in children)
-				if (c.name == childName)
-					return c;
-			return null;
-		}
-
 		/// <summary>Walks a copy of the children, so the loop may change them.</summary>
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
@@ -393,7 +364,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentTransform != null ? Vector3.Scale(parentTransform.lossyScale, localScale) : localScale; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
@@ -409,17 +379,10 @@ namespace UnityEngine
 				rotation = Quaternion.LookRotation(dir, worldUp);
 		}
 
-		public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-		{
-			if (relativeTo == Space.Self)
-				localRotation = localRotation * Quaternion.Euler(eulers);
-			else
-				rotation = Quaternion.Euler(eulers) * rotation;
-		}
+		/// <summary>About the object's own axes.</summary>
+		public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
 
-		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
+		/// <summary>Along the object's own axes.</summary>
+		public void Translate(Vector3 translation) { position += rotation * translation; }
 	}
 }

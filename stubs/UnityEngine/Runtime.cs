@@ -56,7 +56,6 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-		public static int touchCount { get { return touching ? 1 : 0; } }
 		public static Touch GetTouch(int index) { return touch; }
 
 		/// <summary>For the host: a key that is down for the next frame only.</summary>
@@ -179,7 +178,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isPlaying { get { return true; } }
 		public static bool runInBackground;
 		public static int targetFrameRate = -1;
 
@@ -196,8 +194,6 @@ namespace UnityEngine
 			Debug.Log("Application: quit");
 			Engine.quitRequested = true;
 		}
-
-		public static void OpenURL(string url) { Debug.Log("Application: open " + url); }
 
 		internal static void Reset()
 		{
@@ -276,16 +272,9 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-		static readonly HashSet<long> ignored = new HashSet<long>();
 
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
-		{
-			long key = Math.Min(layer1, layer2) * 64L + Math.Max(layer1, layer2);
-			if (ignore)
-				ignored.Add(key);
-			else
-				ignored.Remove(key);
-		}
+		/// <summary>Nothing collides here (no simulation), so there is nothing to ignore.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 
 		/// <summary>Against the boxes of the active, enabled colliders; the nearest hit wins.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
