@@ -31,7 +31,6 @@ public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffer
 public class PhotonPlayer
 {
 	public int ID;
-	public bool isLocal;
 }
 
 public class Room
@@ -126,7 +125,7 @@ public static class PhotonNetwork
 	static bool offline, isConnected, inLobby;
 	static int lastViewID;
 
-	public static PhotonPlayer player = new PhotonPlayer { ID = 1, isLocal = true };
+	public static PhotonPlayer player = new PhotonPlayer { ID = 1 };
 	public static Room room { get; private set; }
 	public static bool insideLobby { get { return inLobby; } }
 	public static bool isMasterClient { get { return offline || room != null && room.players.Count > 0 && room.players[0] == player; } }
