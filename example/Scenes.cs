@@ -80,10 +80,6 @@ static class Scenes
 			}
 	}
 
-	static T Get<T>(Component script, string field) { return (T)script.GetType().GetField(field).GetValue(script); }
-
-	static Transform Of(Component script, string field) { return ((Object)script.GetType().GetField(field).GetValue(script)) is GameObject ? Get<GameObject>(script, field).transform : Get<Component>(script, field).transform; }
-
 	static GameObject[] Children(Transform parent, string prefix, int count, params Type[] components)
 	{
 		GameObject[] list = new GameObject[count];

@@ -49,34 +49,20 @@ public class SpawnPool : MonoBehaviour
 	[System.NonSerialized] readonly HashSet<Transform> mSpawned = new HashSet<Transform>();
 	[System.NonSerialized] readonly Dictionary<Transform, Transform> mPrefabOf = new Dictionary<Transform, Transform>();
 	[System.NonSerialized] readonly Dictionary<Transform, List<Transform>> mIdle = new Dictionary<Transform, List<Transform>>();
-	[System.NonSerialized] string mRegisteredAs;
 
 	void Awake()
 	{
-		Register();
-	}
-
-	// Again in Start, in case the host filled poolName or prefabList after adding the pool.
-	void Start()
-	{
-		Register();
+		if (string.IsNullOrEmpty(poolName))
+			poolName = name;
+		PoolManager.Pools.Add(poolName, this);
+		foreach (Transform prefab in prefabList)
+			if (prefab != null)
+				prefabs[prefab.name] = prefab;
 	}
 
 	void OnDestroy()
 	{
-		PoolManager.Pools.Remove(mRegisteredAs, this);
-	}
-
-	void Register()
-	{
-		if (string.IsNullOrEmpty(poolName))
-			poolName = name;
-		PoolManager.Pools.Remove(mRegisteredAs, this);
-		PoolManager.Pools.Add(poolName, this);
-		mRegisteredAs = poolName;
-		foreach (Transform prefab in prefabList)
-			if (prefab != null)
-				prefabs[prefab.name] = prefab;
+		PoolManager.Pools.Remove(poolName, this);
 	}
 
 	/// <summary>Reuses a despawned instance of prefab, or makes a new one under the pool.</summary>
