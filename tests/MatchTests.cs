@@ -4,6 +4,15 @@ using Xunit;
 public class MatchTests : HostTest
 {
 	[Fact]
+	public void TheLevelSelectBoxesSlideIn()
+	{
+		Run("click MainParent OnPlayTutorial No", "click MainParent OnSinglePlayerSelect");
+		Game.panelSinglePlayer.SendMessage("OnAnimationEnd");
+		Run("wait 3");
+		Assert.Equal(new Vector3(83.9f, -283f, 0), GameObject.Find("Tournament").transform.localPosition);
+	}
+
+	[Fact]
 	public void NineLivesScoresBasketsAndEndsWhenTheBallsRunOut()
 	{
 		StartMatch("Arcade");
