@@ -253,11 +253,11 @@ static class Scenes
 		"Career 7|Reach Career level 7", "Hard Career 4|Reach Career level 4 on hard", "Winner|Win a multiplayer match",
 		"Hard Hero 100|Score 100 points in One Ball Hero on hard", "Hard Lives 500|Score 500 points in 9 Lives on hard", "Hard Rush 100|Score 100 points in 60 Seconds Rush on hard",
 		"New Ball|Unlock a ball in the store", "New Player|Unlock a player in the store", "Garage Pro|Win a match in the Garage Pro room",
-		"Park Winner|Win a match in the Citypark room", "Loyal|Reach the fourth set of missions", "Career 16|Reach Career level 16",
+		"Park Winner|Win a match in the Citypark room", "New Stadium|Unlock the stadium in the store", "Career 16|Reach Career level 16",
 		"Hard Career 13|Reach Career level 13 on hard", "Lives 1500|Score 1500 points in 9 Lives", "Street Player|Play a match in the StreetAlley room",
 		"Street Winner|Win a match in the StreetAlley room", "Park Pro|Win a match in the Park Pro room", "Street Pro|Win a match in the StreetAlley Pro room",
 		"Career 31|Reach Career level 31", "Hero 2000|Score 2000 points in One Ball Hero", "Rush 1000|Score 1000 points in 60 Seconds Rush",
-		"Hard Career 25|Reach Career level 25 on hard", "Hard Lives 5000|Score 5000 points in 9 Lives on hard", "Collector|Win the New Ball, New Player and Loyal missions"
+		"Hard Career 25|Reach Career level 25 on hard", "Hard Lives 5000|Score 5000 points in 9 Lives on hard", "Collector|Win the New Ball, New Player and New Stadium missions"
 	};
 
 	static void BuildStore(GameManager gm, Transform ui)

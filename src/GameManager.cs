@@ -441,7 +441,7 @@ public class GameManager : MonoBehaviour
         }
 
         MainScene = GameObject.Find("Environment");
-        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8)
+        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8 && PlayerPrefs.GetInt("BBCurrentAchievmentSet") < achievements.Length)
         {
             PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 0);
             PlayerPrefs.SetInt("BBCurrentAchievmentSet", PlayerPrefs.GetInt("BBCurrentAchievmentSet") + 1);
@@ -803,7 +803,7 @@ public class GameManager : MonoBehaviour
     public void OnPause()
     {
 
-        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8)
+        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8 && PlayerPrefs.GetInt("BBCurrentAchievmentSet") < achievements.Length)
         {
             PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 0);
             PlayerPrefs.SetInt("BBCurrentAchievmentSet", PlayerPrefs.GetInt("BBCurrentAchievmentSet") + 1);
@@ -1794,7 +1794,7 @@ public class GameManager : MonoBehaviour
             }
             else if (unlockKey.Contains("Stadium"))
             {
-                PlayerPrefs.SetInt("BBAchieve43", 1);
+                PlayerPrefs.SetInt("BBAchieve45", 1);
                 EnvironmentAnimation.RunOnce = true;
                 TweenScale.Begin(SelectionSprites[2], 0f, Vector3.zero);
                 TweenScale.Begin(SelectionSprites[2], 1f, new Vector3(71.77935f, 41.06763f, 0f));
@@ -2611,7 +2611,7 @@ public class GameManager : MonoBehaviour
         if (!PlayerPrefs.HasKey("BBAchieve19"))
         {
             AchieveTrophy("BBAchieve19");
-            if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8)
+            if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8 && PlayerPrefs.GetInt("BBCurrentAchievmentSet") < achievements.Length)
             {
                 PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 0);
                 PlayerPrefs.SetInt("BBCurrentAchievmentSet", PlayerPrefs.GetInt("BBCurrentAchievmentSet") + 1);
@@ -2888,7 +2888,7 @@ public class GameManager : MonoBehaviour
     private void GameOverProcess()
     {
 
-        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8)
+        if (PlayerPrefs.GetInt("BBCurrentAchievmentTrophies") > 8 && PlayerPrefs.GetInt("BBCurrentAchievmentSet") < achievements.Length)
         {
             PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 0);
             PlayerPrefs.SetInt("BBCurrentAchievmentSet", PlayerPrefs.GetInt("BBCurrentAchievmentSet") + 1);
@@ -3589,11 +3589,11 @@ public class GameManager : MonoBehaviour
                 }
                 break;
             case 4:
-                if (!PlayerPrefs.HasKey("BBAchieve41") || (PlayerPrefs.GetInt("BBAchieve41") == 1))
+                if (PlayerPrefs.HasKey("BBAchieve41") && (PlayerPrefs.GetInt("BBAchieve41") == 1))
                 {
                     AchieveTrophy("BBAchieve41");
                 }
-                if (!PlayerPrefs.HasKey("BBAchieve42") || (PlayerPrefs.GetInt("BBAchieve42") == 1))
+                if (PlayerPrefs.HasKey("BBAchieve42") && (PlayerPrefs.GetInt("BBAchieve42") == 1))
                 {
                     AchieveTrophy("BBAchieve42");
                 }
@@ -3623,7 +3623,7 @@ public class GameManager : MonoBehaviour
                         }
                     }
                 }
-                if (!PlayerPrefs.HasKey("BBAchieve45") || (PlayerPrefs.GetInt("BBAchieve45") == 1))
+                if (PlayerPrefs.HasKey("BBAchieve45") && (PlayerPrefs.GetInt("BBAchieve45") == 1))
                 {
                     AchieveTrophy("BBAchieve45");
                 }

@@ -33,4 +33,37 @@ public class MissionsInPlayTests : HostTest
 		Run("click MainParent OnTrophyClose", "click MainParent OnGameOverMainMenu", "wait 1", "click MainParent OnAchievements", "click MainParent SetAchievement Right");
 		Assert.DoesNotContain("achievementLockLabel", Screen);
 	}
+
+	[Fact]
+	public void TheLastSetStaysTheLastWhenItsNinthTrophyIsWon()
+	{
+		PlayerPrefs.SetInt("BBCurrentAchievmentSet", 5);
+		PlayerPrefs.SetInt("BBCurrentAchievmentTrophies", 8);
+		foreach (int mission in new[] { 41, 42, 45, 51, 52, 53, 54, 55, 56, 57, 58 })
+			PlayerPrefs.SetInt("BBAchieve" + mission, 0);
+		StartMatch("SingleBall");
+		Shot("Floor");
+		Assert.Contains("trophyTitle: Collector", Screen);
+		Assert.Equal(5, PlayerPrefs.GetInt("BBCurrentAchievmentSet"));
+
+		Run("click MainParent OnTrophyClose", "click MainParent OnGameOverMainMenu", "wait 1");
+		StartMatch("SingleBall");
+		Assert.True(Global.IS_GAME_PLAYING);
+		NoScriptErrors();
+	}
+
+	[Fact]
+	public void TheFourthSetsStoreMissionsAreWonOnlyForWhatWasUnlocked()
+	{
+		PlayerPrefs.SetInt("BBCurrentAchievmentSet", 4);
+		PlayerPrefs.SetInt("BasketBallTotalXP", 5000);
+		Run("click MainParent OnPlayTutorial No", "click MainParent OnStore", "click MainParent OnEnvironmentSelect", "wait 2",
+			"click MainParent SelectEnvironment StreetAlley", "click MainParent OnStoreBack");
+		StartMatch("SingleBall");
+		Assert.Contains("achvTitle: New Stadium", Screen);
+		Assert.Equal(0, PlayerPrefs.GetInt("BBAchieve45"));
+		Assert.False(PlayerPrefs.HasKey("BBAchieve41"));
+		Assert.False(PlayerPrefs.HasKey("BBAchieve42"));
+		Assert.False(PlayerPrefs.HasKey("BBAchieve43"));
+	}
 }
