@@ -3056,7 +3056,7 @@ public class GameManager : MonoBehaviour
                 gmXP.text = "+ " + NetworkManager.instance.myRoomPrice * 2 + " XP";
                 color = Color.green;
                 PlayerPrefs.SetInt("BasketBallTotalXP", PlayerPrefs.GetInt("BasketBallTotalXP") + NetworkManager.instance.myRoomPrice);
-                PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 5));
+                PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 10));
             }
             else if (Global.BASKET_POINTS < Global.OTHER_BASKET_POINTS)
             {
@@ -3064,7 +3064,7 @@ public class GameManager : MonoBehaviour
                 gmXP.text = "- " + NetworkManager.instance.myRoomPrice + " XP";
                 color = Color.red;
                 PlayerPrefs.SetInt("BasketBallTotalXP", PlayerPrefs.GetInt("BasketBallTotalXP") - NetworkManager.instance.myRoomPrice);
-                PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 5));
+                PlayerPrefs.SetInt("MultiplayerPlaysRemaining", Mathf.Clamp(PlayerPrefs.GetInt("MultiplayerPlaysRemaining") - 1, 0, 10));
             }
             else
             {
@@ -3206,9 +3206,9 @@ public class GameManager : MonoBehaviour
             case 2:
                 return "Silver";
             case 3:
-                return "Platinum";
-            case 4:
                 return "Gold";
+            case 4:
+                return "Platinum";
             case 5:
                 return "Diamond";
             default:
@@ -3226,9 +3226,9 @@ public class GameManager : MonoBehaviour
             case 2:
                 return "Silver";
             case 3:
-                return "Platinum";
-            case 4:
                 return "Gold";
+            case 4:
+                return "Platinum";
             case 5:
                 return "Diamond";
             default:

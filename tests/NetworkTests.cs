@@ -32,7 +32,7 @@ public class NetworkTests : HostTest
 		Assert.Contains("gmResult: You have  WON!", Screen);
 		Assert.Contains("gmXP: + 400 XP", Screen);
 		Assert.Equal(500 + 100 + 200, PlayerPrefs.GetInt("BasketBallTotalXP"));
-		Assert.Equal(5, PlayerPrefs.GetInt("MultiplayerPlaysRemaining"));
+		Assert.Equal(9, PlayerPrefs.GetInt("MultiplayerPlaysRemaining"));
 		NoScriptErrors();
 	}
 
