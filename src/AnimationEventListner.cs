@@ -17,7 +17,7 @@ public class AnimationEventListner : MonoBehaviour {
 
 	// Use this for initialization
 	void OnEnable () {
-		StartCoroutine (SinglePlayerStartAnimation (0.5f));
+		StartCoroutine ("SinglePlayerStartAnimation", 0.5f);
 		GoogleAnalytics.Client.SendScreenHit ("OnePlayLevelSelect");
 	}
 

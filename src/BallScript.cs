@@ -115,7 +115,7 @@ public class BallScript : MonoBehaviour
                 else
                 {
                     Global.OTHER_CONTINUOUS_SHOTS = 0;
-                    if (!Global.IS_2X_FLAMES_ON || !Global.IS_4X_FLAMES_ON)
+                    if (!Global.IS_2X_FLAMES_ON && !Global.IS_4X_FLAMES_ON)
                     {
                         SoundManager.instance.netBurning.Stop();
                         foreach (ParticleSystem PS in Global.NET_FLAMES)

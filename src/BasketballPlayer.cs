@@ -424,7 +424,9 @@ public class BasketballPlayer : Photon.MonoBehaviour
                 return;
             }
 
-            Global.TOTAL_SHOTS++;
+            if (photonView.isMine) {
+                Global.TOTAL_SHOTS++;
+            }
             playerAnimation.Play ("TakeAim");
             StartCoroutine (Detach ());
             playerAnimation.CrossFadeQueued ("Shoot");

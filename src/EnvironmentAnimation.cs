@@ -32,7 +32,7 @@ public class EnvironmentAnimation : MonoBehaviour
             LockedSprite.SetActive(true);
         }
 
-        StartCoroutine(StartEnvironmentAnimation(0.5f));
+        StartCoroutine("StartEnvironmentAnimation", 0.5f);
 
     }
 

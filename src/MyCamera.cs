@@ -16,6 +16,8 @@ public class MyCamera : MonoBehaviour
 	
 	bool follow;
 	
+	IEnumerator smoothPos;
+	
 	Transform mTrans;
 	
 	void Awake()
@@ -87,16 +89,15 @@ public class MyCamera : MonoBehaviour
 		targetPos = mTrans.position;
 		StartCoroutine(Smooth(1f,2f,0.5f));			
 		// The camera drops from 10 units above its current height back to it over 0.5 seconds.
-		StartCoroutine(SmoothPos(targetPos.y + 10, targetPos.y, 0.5f));				
+		StartCoroutine(smoothPos = SmoothPos(targetPos.y + 10, targetPos.y, 0.5f));				
 		
 		follow = true;
 	}
 	
 	public void SmoothFollow()
 	{
-		// SmoothPos is started with an IEnumerator, so this stop-by-name does not halt an earlier
-		// SmoothPos run.
-		StopCoroutine("SmoothPos");		
+		// Halts the SmoothPos run that Follow started, so only one coroutine moves targetPos.y.
+		StopCoroutine(smoothPos);		
 		targetPos = Global.TARGET.transform.position;
 		targetPos.y += 25;
 		

@@ -7,7 +7,6 @@ public class MatchTests : HostTest
 	public void TheLevelSelectBoxesSlideIn()
 	{
 		Run("click MainParent OnPlayTutorial No", "click MainParent OnSinglePlayerSelect");
-		Game.panelSinglePlayer.SendMessage("OnAnimationEnd");
 		Run("wait 3");
 		Assert.Equal(new Vector3(83.9f, -283f, 0), GameObject.Find("Tournament").transform.localPosition);
 	}

@@ -282,6 +282,14 @@ namespace UnityEngine
 					r.done = true;
 		}
 
+		/// <summary>Stops the coroutine started with this very enumerator.</summary>
+		public void StopCoroutine(IEnumerator routine)
+		{
+			foreach (Engine.Routine r in routines)
+				if (r.body == routine)
+					r.done = true;
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (Engine.Routine r in routines)
