@@ -2178,8 +2178,7 @@ public class GameManager : MonoBehaviour
 
     public void OnTrophyShare(int aSet, string name, string msg)
     {
-        FacebookManager fbm = GetComponent<FacebookManager>();
-        fbm.CallFBFeed();
+        GetComponent<FacebookManager>().CallFBFeed();
     }
 
     public void OnGMTrophyShare()

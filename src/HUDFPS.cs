@@ -28,8 +28,7 @@ public class HUDFPS : MonoBehaviour {
 		if( timeleft <= 0.0 ) {
 			// Example: 30 frames summing to 1800 give 60.00 FPS, shown in green.
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F2} FPS",fps);
-			mguiText.text = format;
+			mguiText.text = System.String.Format("{0:F2} FPS",fps);
 		 
 			if (fps < 10)
 				mguiText.material.color = Color.red;

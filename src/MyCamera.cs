@@ -36,8 +36,7 @@ public class MyCamera : MonoBehaviour
 		if(!follow)
 			return;
 						
-		Vector3 player = target.position - mTrans.position;
-		Quaternion toRotation = Quaternion.LookRotation(player);
+		Quaternion toRotation = Quaternion.LookRotation(target.position - mTrans.position);
 		
 		// The slerp factor is clamped to 1 so a long frame cannot overshoot the target rotation.
 		mTrans.rotation = Quaternion.Slerp(mTrans.rotation,toRotation, Mathf.Clamp01((speed * Time.deltaTime)));	

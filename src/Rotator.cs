@@ -8,6 +8,6 @@ public class Rotator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Not scaled by deltaTime, so the spin rate follows the frame rate; speed 0 stops it.
-		transform.Rotate(rotation * ((float)speed));
+		transform.Rotate(rotation * speed);
 	}
 }
