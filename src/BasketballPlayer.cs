@@ -241,7 +241,7 @@ public class BasketballPlayer : Photon.MonoBehaviour
 
         Vector3 direction = target.position - currentTransform.position;
 
-        float _distance = direction.magnitude;
+        float distance = direction.magnitude;
 
         angle -= noise;
 
@@ -262,9 +262,9 @@ public class BasketballPlayer : Photon.MonoBehaviour
         float ang = angle * Mathf.Deg2Rad; 
 
         // Lengthens the flat distance so the arc can still rise by offset_y at this angle.
-        _distance += offset_y / Mathf.Tan (ang);
+        distance += offset_y / Mathf.Tan (ang);
 
-        direction.y = _distance * Mathf.Tan (ang);
+        direction.y = distance * Mathf.Tan (ang);
 
         // Sideways drift only applies when |rightAngle| exceeds 0.1; smaller swipes fly straight.
         if (rightAngle > 0.1 || rightAngle < -0.1)
@@ -285,7 +285,7 @@ public class BasketballPlayer : Photon.MonoBehaviour
 
         // Projectile range formula solved for speed, v = sqrt(d*g/sin 2a); at 45 degrees sin 2a is
         // 1, so v = sqrt(d*9.81).
-        float velocity = Mathf.Sqrt (Mathf.Abs( _distance * Physics.gravity.y) / Mathf.Sin (2 * ang));
+        float velocity = Mathf.Sqrt (Mathf.Abs( distance * Physics.gravity.y) / Mathf.Sin (2 * ang));
 
         if (angle > 45f)
         {

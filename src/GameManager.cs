@@ -3216,9 +3216,9 @@ public class GameManager : MonoBehaviour
 
     }
 
-    private string GetAchievmentSetName(int aaSet)
+    private string GetAchievmentSetName(int achievementSet)
     {
-        switch (aaSet)
+        switch (achievementSet)
         {
             case 1:
                 return "Bronze";

@@ -13,9 +13,9 @@ public class MainInitializer : MonoBehaviour
 		// The menu root and environment are created only if absent and kept across level loads, so
 		// returning to the menu does not duplicate them.
 		if (!GameObject.Find ("MainParent")) {
-			GameObject allMM = (GameObject)Instantiate (mainParent);				
-			allMM.name = "MainParent";
-			DontDestroyOnLoad (allMM);
+			GameObject menuRoot = (GameObject)Instantiate (mainParent);				
+			menuRoot.name = "MainParent";
+			DontDestroyOnLoad (menuRoot);
 		}
         
 		if (!GameObject.Find ("Environment")) { 

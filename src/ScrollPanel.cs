@@ -9,10 +9,10 @@ public class ScrollPanel : MonoBehaviour {
 	bool isDrag;
 	Vector2 endPos,	difference;
 	
-	void OnPress(bool flag)
+	void OnPress(bool isPressed)
 	{
 		//-- Mouse Up
-		if (!flag)
+		if (!isPressed)
 		{
 			endPos = Input.GetTouch(0).position;
 			

@@ -50,10 +50,10 @@ public class TouchInput : MonoBehaviour {
         }
     }
 
-	void OnPress(bool flag)
+	void OnPress(bool isPressed)
 	{
 		//-- Mouse down
-		if (flag)
+		if (isPressed)
 		{
             isSwiped = false;
             isDrag= true;
